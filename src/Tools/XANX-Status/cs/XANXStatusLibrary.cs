@@ -643,7 +643,7 @@ namespace XANXStatusLibrary
         private XANXAnalyzedFile AnalyzeXANXDocument(XmlDocument xdoc)
         {
             XANXAnalyzedFile retVal = new XANXAnalyzedFile();
-            retVal.m_sFileName = xdoc.BaseURI.Replace("file:///","");
+            retVal.m_sFileName = new Uri(xdoc.BaseURI).LocalPath;
             retVal.m_sMethodName = GetTopicName(xdoc);
 
             retVal.m_eAnalyzeStatus = XANXAnalyzedFile.AnalyzedStatus.Succeeded;
