@@ -168,14 +168,14 @@ namespace XANXStatusLibrary
             if (totalCount <= 0)
                 return;
 
-            int redCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Red_NoMatch);
-            int redCountTwo = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Red_NoWorkDone);
+            int redNoMatchCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Red_NoMatch);
+            int redNoWorkDoneCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Red_NoWorkDone);
             int yellowCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Yellow_SomeWorkDone);
             int greenCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Green_Rewritten);
             int greyCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Gray_NotConverting);
 
-            float redPercent = (float)redCount / (float)totalCount;
-            float redPercentTwo = (float)redCountTwo / (float)totalCount;
+            float redNoMatchPercent = (float)redNoMatchCount / (float)totalCount;
+            float redNoWorkDonePercent = (float)redNoWorkDoneCount / (float)totalCount;
             float yellowPercent = (float)yellowCount / (float)totalCount;
             float greenPercent = (float)greenCount / (float)totalCount;
             float greyPercent = (float)greyCount / (float)totalCount;
@@ -266,16 +266,16 @@ namespace XANXStatusLibrary
             xtw.WriteAttributeString("bgcolor", "#FF0000");
             xtw.WriteEndElement();
             xtw.WriteElementString("td", redtext);
-            xtw.WriteElementString("td", redCountTwo.ToString());
-            xtw.WriteElementString("td", redPercentTwo.ToString("P2"));
+            xtw.WriteElementString("td", redNoWorkDoneCount.ToString());
+            xtw.WriteElementString("td", redNoWorkDonePercent.ToString("P2"));
             xtw.WriteEndElement();
 
             xtw.WriteStartElement("tr");
             xtw.WriteStartElement("th");
             xtw.WriteEndElement();
             xtw.WriteElementString("th", "TOTAL INCOMPLETE");
-            xtw.WriteElementString("th", (redCountTwo+yellowCount).ToString());
-            xtw.WriteElementString("th", (redPercentTwo+yellowPercent).ToString("P2"));
+            xtw.WriteElementString("th", (redNoWorkDoneCount+yellowCount).ToString());
+            xtw.WriteElementString("th", (redNoWorkDonePercent+yellowPercent).ToString("P2"));
             xtw.WriteEndElement();
 
             xtw.WriteElementString("tr", "");
@@ -397,13 +397,13 @@ namespace XANXStatusLibrary
                 return;
 
             int greenCount = (writer.Length>0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Green_Edited, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Green_Edited);
-            int yellow2count = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingEdit, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingEdit);
-            int yellowCount = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingTechReview, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingTechReview);
+            int yellowAwaitingEditCount = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingEdit, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingEdit);
+            int yellowAwaitingTechReviewCount = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingTechReview, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingTechReview);
             int redCount = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Red_Unauthored, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Red_Unauthored);
 
             float greenPercent = (float)greenCount / (float)totalCount;
-            float yellow2Percent = (float)yellow2count / (float)totalCount;
-            float yellowPercent = (float)yellowCount / (float)totalCount;
+            float yellowAwaitingEditPercent = (float)yellowAwaitingEditCount / (float)totalCount;
+            float yellowAwaitingTechReviewPercent = (float)yellowAwaitingTechReviewCount / (float)totalCount;
             float redPercent = (float)redCount / (float)totalCount;
 
             xtw.WriteElementString("h4", "Ship Status");
@@ -433,8 +433,8 @@ namespace XANXStatusLibrary
             xtw.WriteAttributeString("bgcolor", "#FFFF00");
             xtw.WriteEndElement();
             xtw.WriteElementString("td", "Tech Reviewed Awaiting Edit");
-            xtw.WriteElementString("td", yellow2count.ToString());
-            xtw.WriteElementString("td", yellow2Percent.ToString("P2"));
+            xtw.WriteElementString("td", yellowAwaitingEditCount.ToString());
+            xtw.WriteElementString("td", yellowAwaitingEditPercent.ToString("P2"));
             xtw.WriteEndElement();
 
             xtw.WriteStartElement("tr");
@@ -442,8 +442,8 @@ namespace XANXStatusLibrary
             xtw.WriteAttributeString("bgcolor", "#FFFF00");
             xtw.WriteEndElement();
             xtw.WriteElementString("td", "Authored Awaiting Tech Review");
-            xtw.WriteElementString("td", yellowCount.ToString());
-            xtw.WriteElementString("td", yellowPercent.ToString("P2"));
+            xtw.WriteElementString("td", yellowAwaitingTechReviewCount.ToString());
+            xtw.WriteElementString("td", yellowAwaitingTechReviewPercent.ToString("P2"));
             xtw.WriteEndElement();
 
             xtw.WriteStartElement("tr");
