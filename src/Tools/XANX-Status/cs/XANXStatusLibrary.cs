@@ -174,11 +174,11 @@ namespace XANXStatusLibrary
             int greenCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Green_Rewritten);
             int greyCount = GetAnalyzedCountConversion(XANXAnalyzedFile.ConversionStatus.Gray_NotConverting);
 
-            float redNoMatchPercent = (float)redNoMatchCount / (float)totalCount;
-            float redNoWorkDonePercent = (float)redNoWorkDoneCount / (float)totalCount;
-            float yellowPercent = (float)yellowCount / (float)totalCount;
-            float greenPercent = (float)greenCount / (float)totalCount;
-            float greyPercent = (float)greyCount / (float)totalCount;
+            float redNoMatchPercent = (float)redNoMatchCount / totalCount;
+            float redNoWorkDonePercent = (float)redNoWorkDoneCount / totalCount;
+            float yellowPercent = (float)yellowCount / totalCount;
+            float greenPercent = (float)greenCount / totalCount;
+            float greyPercent = (float)greyCount / totalCount;
 
             string greentext = "All Syntax Documented";
             string yellowtext = "Some Syntax Missing";
@@ -401,10 +401,10 @@ namespace XANXStatusLibrary
             int yellowAwaitingTechReviewCount = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingTechReview, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Yellow_AwaitingTechReview);
             int redCount = (writer.Length > 0) ? GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Red_Unauthored, writer) : GetAnalyzedCountShip(XANXAnalyzedFile.ShipStatus.Red_Unauthored);
 
-            float greenPercent = (float)greenCount / (float)totalCount;
-            float yellowAwaitingEditPercent = (float)yellowAwaitingEditCount / (float)totalCount;
-            float yellowAwaitingTechReviewPercent = (float)yellowAwaitingTechReviewCount / (float)totalCount;
-            float redPercent = (float)redCount / (float)totalCount;
+            float greenPercent = (float)greenCount / totalCount;
+            float yellowAwaitingEditPercent = (float)yellowAwaitingEditCount / totalCount;
+            float yellowAwaitingTechReviewPercent = (float)yellowAwaitingTechReviewCount / totalCount;
+            float redPercent = (float)redCount / totalCount;
 
             xtw.WriteElementString("h4", "Ship Status");
             xtw.WriteStartElement("table");
@@ -619,7 +619,7 @@ namespace XANXStatusLibrary
                 // compute percent
                 int total = GetTotalCountForWriter(writer);
                 int all = GetTotalCount();
-                float percent = (float)total / (float)all;
+                float percent = (float)total / all;
                 string sPercent = percent.ToString("P2");
                 
                 xtw.WriteStartElement("blockquote");
