@@ -37,8 +37,7 @@ namespace XANXStatusLibrary
                     return false;
                 }
 
-                XmlNodeList tmpXANXList = xdoc.SelectNodes("xanx");
-                if (tmpXANXList.Count > 0)
+                if (xdoc.SelectNodes("xanx").Count > 0)
                     return true;
                 else
                     return false;
@@ -807,20 +806,19 @@ namespace XANXStatusLibrary
         private XANXAnalyzedFile.TopicType GetTopicType(XmlDocument xdoc)
         {
             // Figure out if this is a func/prop/event/namespace/class/struct/enum
-            XmlNode tmpNode;
-            if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/func")) != null)
+            if (xdoc.SelectSingleNode("xanx/syntax/func") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Method);
-            else if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/constructor")) != null)
+            else if (xdoc.SelectSingleNode("xanx/syntax/constructor") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Constructor);
-            else if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/event")) != null)
+            else if (xdoc.SelectSingleNode("xanx/syntax/event") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Event);
-            else if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/prop")) != null)
+            else if (xdoc.SelectSingleNode("xanx/syntax/prop") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Property);
-            else if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/structure")) != null)
+            else if (xdoc.SelectSingleNode("xanx/syntax/structure") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Class);
-            else if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/enum")) != null)
+            else if (xdoc.SelectSingleNode("xanx/syntax/enum") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Enum);
-            else if ((tmpNode = xdoc.SelectSingleNode("xanx/syntax/namespace")) != null)
+            else if (xdoc.SelectSingleNode("xanx/syntax/namespace") != null)
                 return (XANXAnalyzedFile.TopicType.Type_Namespace);
 
             // fall through
